@@ -5,7 +5,6 @@ using System.Collections;
 using System.Diagnostics;
 using VS2005ToolboxInstaller.Properties;
 using System.Windows.Forms;
-using EnvDTE;
 using Microsoft.Win32;
 
 namespace VS2005ToolboxInstaller
