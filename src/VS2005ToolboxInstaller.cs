@@ -37,7 +37,7 @@ namespace VS2005ToolboxInstaller
             Settings settings = Settings.Default;
             String tabName             = settings.TabName;
             String assemblyPath        = "";
-            if (supportAjax == "1")
+            if (supportAjax != "1")
            
             {
                 assemblyPath    = installPath + settings.RelativeAssemblyPath;
